@@ -1,0 +1,11 @@
+using System;
+
+namespace Stride.Core
+{
+    /// <summary>
+    /// Defines an assembly processed by serialization analysis.
+    /// </summary>
+    public class AssemblyProcessedAttribute : Attribute
+    {
+    }
+}
