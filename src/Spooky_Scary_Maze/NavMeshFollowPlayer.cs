@@ -41,6 +41,41 @@ public class NavMeshFollowPlayer : SyncScript
         // Zero angular factor keeps physics from tipping the body over.
         body.AngularFactor = Vector3.Zero;
     } 
+
+    public override void Update()
+    {
+        // The path is found again every targetUpdateFrame frames.
+        if (currentFrame % targetUpdateFrame == 0)
+        {
+            UpdatePath();
+        }
+        currentFrame++;
+
+        Vector3 position = Entity.Transform.Position;
+        if (waypointIndex < waypoints.Count && Vector3.Distance(position, waypoints[waypointIndex]) < minDistanceToWaypoint)
+        {
+            waypointIndex++;
+        }
+
+        // Too far from or too close to the player, or past the last waypoint: hold still, keeping
+        // only the vertical velocity so gravity still acts.
+        float distanceToPlayer = Vector3.Distance(position, playerTransform.Position);
+        if (distanceToPlayer > maxDistanceToPlayer || distanceToPlayer < minDistanceToPlayer || waypointIndex >= waypoints.Count)
+        {
+            waypoints.Clear();
+            body.LinearVelocity = new Vector3(0, body.LinearVelocity.Y, 0);
+            return;
+        }
+
+        Vector3 direction = waypoints[waypointIndex] - position;
+        direction.Y = 0;
+        direction.Normalize();
+        body.LinearVelocity = new Vector3(direction.X * walkSpeed, body.LinearVelocity.Y, direction.Z * walkSpeed);
+
+        // Forward is negative Z, so this yaw turns it toward the waypoint.
+        targetRotation = Quaternion.RotationY(MathF.Atan2(-direction.X, -direction.Z));
+        Entity.Transform.Rotation = targetRotation;
+    }
     void UpdatePath()
     {
         waypoints.Clear();

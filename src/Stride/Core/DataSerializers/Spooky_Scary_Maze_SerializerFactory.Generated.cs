@@ -3,7 +3,6 @@
 using System.Reflection;
 
 using Stride.Core;
-using Stride.Core.IO;
 using Stride.Core.Serialization;
 using Stride.Core.Serialization.Contents;
 using Stride.Core.Mathematics;
@@ -28,6 +27,7 @@ namespace Stride.Core.DataSerializers
         // Builds the serializer table for this assembly and hands it to the engine. It runs once
         // per load, and every type listed above must already exist, because each entry is built
         // from a typeof of its serializer.
+        [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Initialize()
         {
             // The table is keyed by the assembly that holds this factory. Serializers here resolve
