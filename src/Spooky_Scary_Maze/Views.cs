@@ -10,7 +10,7 @@ namespace Spooky_Scary_Maze;
 /// </summary>
 public static class Views
 {
-    public static UIPage Hud() => Page(new Slider { Name = "StaminaBar" }, new ImageElement { Name = "HealthImage", Opacity = 0 });
+    public static UIPage Hud() => Page(new Slider { Name = "StaminaBar" }, new ImageElement { Name = "HealthImage" });
 
     public static UIPage PauseMenu() => Page(new Button { Name = "NotQuit" }, new Button { Name = "Quit" });
 
