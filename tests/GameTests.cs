@@ -147,6 +147,10 @@ public class GameTests
         Run("1");
         Assert.Equal((true, false), (onFloor.onFloor, onFloor.onSlope));
 
+        body.Collisions.Add(new Collision { Contacts = { new ContactPoint { Normal = Vector3.UnitX } } });
+        Run("1");
+        Assert.Equal((true, false), (onFloor.onFloor, onFloor.onSlope));
+
         Run("1 Space", "1");
         Assert.Equal((false, false), (onFloor.onFloor, onFloor.onSlope));
     }
@@ -169,14 +173,18 @@ public class GameTests
     public void PunchLandsOnceWhenItsClipEnds()
     {
         var animations = Skeleton.Get<AnimationComponent>();
+        Run("31");
         Skeleton.Transform.Position = new Vector3(0, 0, -1.5f);
         Run("1");
-        for (int frame = 0; animations.IsPlaying("Punch"); frame++)
+        int frame = 0;
+        for (; animations.IsPlaying("Punch"); frame++)
         {
             Assert.True(frame < 60);
             Assert.Equal(100, Player.health);
             Run("1");
         }
+        // The whole 0.8 s clip plays, though the skeleton was walking and stops to idle meanwhile.
+        Assert.Equal(48, frame);
         Run("1");
         Assert.Equal(75, Player.health);
         Assert.True(animations.IsPlaying("Punch"));

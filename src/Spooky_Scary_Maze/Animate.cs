@@ -26,12 +26,12 @@ public class Animate : SyncScript
     public override void Update()
     {
         // Each branch checks IsPlaying first, so a crossfade starts only once per state change
-        // instead of restarting every frame.
-        if(navigationScript.waypoints.Count == 0 && !animationComponent.IsPlaying("Idle"))
+        // instead of restarting every frame, and none starts while a punch plays to its end.
+        if(navigationScript.waypoints.Count == 0 && !animationComponent.IsPlaying("Idle") && !animationComponent.IsPlaying("Punch"))
         {
             currentAnimation = animationComponent.Crossfade("Idle", TimeSpan.FromSeconds(0.5));
         }
-        else if (navigationScript.waypoints.Count != 0 && !animationComponent.IsPlaying("Walk"))
+        else if (navigationScript.waypoints.Count != 0 && !animationComponent.IsPlaying("Walk") && !animationComponent.IsPlaying("Punch"))
         {
             currentAnimation = animationComponent.Crossfade("Walk", TimeSpan.FromSeconds(0.5));
         }

@@ -30,12 +30,12 @@ public class RigidBodyIsOnFloor : SyncScript
             foreach (ContactPoint contact in collision.Contacts)
             {
                 // Dot above 0.7 counts as floor, between 0.4 and 0.7 as slope; the last contact
-                // checked decides unless a floor contact ends the inner loop.
+                // checked decides unless a floor contact ends the check.
                 onFloor = (Vector3.Dot(-contact.Normal, Vector3.UnitY) > 0.7);
                 onSlope = Vector3.Dot(-contact.Normal, Vector3.UnitY) < 0.7 && Vector3.Dot(-contact.Normal, Vector3.UnitY) > 0.4;
                 
                 if (onFloor == true)
-                    break;
+                    return;
             }
         }
     }
