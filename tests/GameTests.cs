@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Spooky_Scary_Maze.Tests;
 
-/// <summary>Each job of the game, on the example's scene run by the stand-in frame step.</summary>
+/// <summary>Each feature of the game, on the example's scene run by the stand-in frame step.</summary>
 public class GameTests
 {
     readonly Game game = Program.CreateGame();
